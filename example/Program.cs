@@ -39,8 +39,8 @@ static void Press(string[] words)
 	else
 	{
 		if (words[0] == "sliderPlayerSelection") UICenterOnChild.clickNumber = int.Parse(words[1]);
-		var script = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse().FirstOrDefault(b => b.GetType().GetMethod(words[0]) != null);
-		if (script == null) throw new ArgumentException("no open menu has " + words[0]);
+		var script = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse().FirstOrDefault(m => m.GetType().GetMethod(words[0]) != null)
+			?? throw new ArgumentException("no open menu has " + words[0]);
 		var handler = script.GetType().GetMethod(words[0]);
 		handler.Invoke(script, handler.GetParameters().Select((p, i) => p.ParameterType == typeof(GameObject) ? new GameObject(words[i + 1]) { prefab = true } : (object)words[i + 1]).ToArray());
 	}

@@ -64,10 +64,10 @@ public static class Scenes
 	static T Widgets<T>(GameObject go, GameObject menu) where T : Component
 	{
 		var script = go.AddComponent<T>();
-		foreach (var field in typeof(T).GetFields())
-			if (!field.IsStatic && field.FieldType == typeof(GameObject))
+		foreach (var field in typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+			if (field.FieldType == typeof(GameObject))
 				field.SetValue(script, Child(menu, field.Name));
-			else if (!field.IsStatic && field.FieldType.IsSubclassOf(typeof(MonoBehaviour)))
+			else if (field.FieldType.IsSubclassOf(typeof(MonoBehaviour)))
 				field.SetValue(script, Child(menu, field.Name).AddComponent(field.FieldType));
 		return script;
 	}

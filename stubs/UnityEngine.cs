@@ -358,8 +358,8 @@ namespace UnityEngine
 				path = value;
 				values.Clear();
 				if (File.Exists(path))
-					foreach (var line in File.ReadAllLines(path))
-						values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+					foreach (var pair in File.ReadAllLines(path).Select(line => line.Split('=', 2)))
+						values[pair[0]] = pair[1];
 			}
 		}
 
