@@ -105,17 +105,19 @@ public static class Scenes
 		player = new GameObject("Player") { layer = LayerMask.NameToLayer("Player") };
 		player.AddComponent<SphereCollider>();
 		var animation = player.AddComponent<Animation>();
-		foreach (var clip in new[] { "standard_walk_inPlace", "cross", "running_inPlace", "box_walk", "idle", "idle_1" })
+		foreach (var clip in new[] { "standard_walk_inPlace", "cross", "running_inPlace", "box_walk", "idle" })
 			animation.AddClip(new AnimationClip(), clip);
 		player.AddComponent<AnimationMixer>().shoulder = Child(player, "shoulder").transform;
 		player.AddComponent<playerAnimation>();
 		var eyes = Child(player, "Eyes");
 		eyes.AddComponent<PlayerAnimationControllerScript>();
-		eyes.AddComponent<RaycasterScript>();
 		enemy = new GameObject("Enemy") { layer = LayerMask.NameToLayer("Enemy") };
 		enemy.AddComponent<SphereCollider>();
+		enemy.AddComponent<Animation>().AddClip(new AnimationClip(), "idle_1");
 		enemy.AddComponent<AiAnimation>();
-		Child(enemy, "Controller").AddComponent<EnemyAnimationControllerScript>();
+		var controller = Child(enemy, "Controller");
+		controller.AddComponent<EnemyAnimationControllerScript>();
+		controller.AddComponent<RaycasterScript>();
 		enemy.transform.eulerAngles = new Vector3(0, 180, 0);
 		Distance(3);
 	}

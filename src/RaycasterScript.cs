@@ -13,8 +13,7 @@ public class RaycasterScript : MonoBehaviour
 	
 	void Update ()
 	{
-		// With the defaults this is 11 << 12, which is 45056 and covers layers 12, 13 and 15.
-		int layerMask = minLayerMask << maxLayerMask;
+		int layerMask = (1 << minLayerMask) | (1 << maxLayerMask);
 		if(GameConstants.winStatus == GameConstants.WinStatus.NONE && GameObject.FindGameObjectWithTag("HUD")!=null)
 		{
 				if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward),out hit, Mathf.Infinity, layerMask))

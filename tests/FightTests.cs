@@ -80,7 +80,6 @@ public class FightTests : GameTest
 	[InlineData(1.4f, 13, "won", 0, false)]
 	public void GloveContactWithTheEnemyGoesIdle(float distance, int layer, string match, float glove, bool idle)
 	{
-		Find<RaycasterScript>().enabled = false;
 		Scenes.enemy.transform.position = new Vector3(0, 0, distance);
 		Scenes.enemy.layer = layer;
 		Match(match);
@@ -90,19 +89,19 @@ public class FightTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1.4f, 13, "on", true)]
-	[InlineData(1.4f, 15, "on", true)]
-	[InlineData(1.6f, 13, "on", false)]
-	[InlineData(1.4f, 16, "on", false)]
-	[InlineData(1.4f, 13, "no HUD", false)]
-	[InlineData(1.4f, 13, "won", false)]
+	[InlineData(1.4f, 12, "on", true)]
+	[InlineData(1.4f, 11, "on", true)]
+	[InlineData(1.6f, 12, "on", false)]
+	[InlineData(1.4f, 13, "on", false)]
+	[InlineData(1.4f, 12, "no HUD", false)]
+	[InlineData(1.4f, 12, "won", false)]
 	public void RayHitNearerThanOneGoesIdle(float distance, int layer, string match, bool idle)
 	{
 		Find<PlayerAnimationControllerScript>().enabled = false;
 		Scenes.enemy.transform.position = new Vector3(0, 0, distance);
-		Scenes.enemy.layer = layer;
+		Scenes.player.layer = layer;
 		Match(match);
 		Frame();
-		Assert.Equal(idle, animation.IsPlaying("idle_1"));
+		Assert.Equal(idle, Scenes.enemy.GetComponent<Animation>().IsPlaying("idle_1"));
 	}
 }
