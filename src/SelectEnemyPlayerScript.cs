@@ -620,8 +620,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 		}
 		UnityEngine.Object.Destroy(base.transform.root.gameObject);
 
-		// The header may be absent, so the coin refresh is guarded here, unlike in
-		// buyButtonClicked.
+		// The header may be absent, so the coin refresh is guarded.
 		if(GameObject.FindGameObjectWithTag("Header") != null)
 		{
 
@@ -640,7 +639,8 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 		{
 
 			GameConstants.updateCoins(GameConstants.getCoins() - playerPrice);
-			GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
+			if(GameObject.FindGameObjectWithTag("Header") != null)
+				GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
 			GameConstants.unlockItem("Opponent_" + this.playerNum);
 			buyButtonWidget.SetActive(false);
 		}

@@ -89,6 +89,12 @@ public class VersusTests : GameTest
 		Press(menu.buyButtonClicked);
 		Assert.Single(InsufficientAmountDialogListener.AlertDialogConfirmButtonClicked.GetInvocationList());
 		Assert.Equal(500, GameConstants.getCoins());
+
+		GameConstants.updateCoins(1000);
+		GameObject.FindGameObjectWithTag("Header").SetActive(false);
+		Press(menu.buyButtonClicked);
+		Assert.Equal(250, GameConstants.getCoins());
+		Assert.True(GameConstants.isItemUnlocked("Opponent_3"));
 	}
 
 	[Fact]
