@@ -83,12 +83,9 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		GameConstants.UnlockPlayer(2);
 		
 		myPlayer = GameObject.FindGameObjectWithTag("MyPlayer");
-		playerNationality.spriteName = ControllerScript.getTeamNameInt(GameConstants.mySelectedTeam);
-
-		// The team sprite above is set before the team is reloaded, so it reflects the value held
-		// in memory before this load.
 		GameConstants.loadMySelectedTeam();
 		ControllerScript.team1 = GameConstants.mySelectedTeam;
+		playerNationality.spriteName = ControllerScript.getTeamNameInt(GameConstants.mySelectedTeam);
 
 		MenuManager.state = MenuManager.MenuState.PLAYER_CUSTOM_MENU;
 			playerName.text = ""+GameConstants.getPlayerName();
