@@ -75,7 +75,7 @@ static void Tree(Transform t, string indent)
 			Animation animation => " playing:" + string.Concat(animation.Cast<AnimationState>().Where(s => s.enabled).Select(s => " " + s.name + "@" + s.layer))
 				+ "; " + string.Join(", ", animation.Cast<AnimationState>().Select(s => s.name + " layer " + s.layer + " " + s.wrapMode + string.Concat(s.mixingTransforms.Select(m => " from " + m.name)))),
 			PlayerAnimationControllerScript => " gloveDistance " + PlayerAnimationControllerScript.gloveDistance.ToString("0.##"),
-			EnemyAnimationControllerScript e => " Player layer " + Field(e, "layerName") + ", AiAnimation " + (Field(e, "aiAnimation") != null ? "found" : "none"),
+			EnemyAnimationControllerScript e => " Player layer " + Field(e, "playerLayer") + ", AiAnimation " + (Field(e, "aiAnimation") != null ? "found" : "none"),
 			_ => "",
 		};
 	Console.WriteLine(text);

@@ -7,7 +7,7 @@ using UnityEngine;
 public class EnemyAnimationControllerScript : MonoBehaviour
   {
 	RaycastHit hit;
-	int layerName;
+	int playerLayer;
 	public static float gloveDistance;
 	int frameCount ;
 	AiAnimation aiAnimation;
@@ -16,7 +16,7 @@ public class EnemyAnimationControllerScript : MonoBehaviour
 	
 	void Start ()
 	{
-		layerName = LayerMask.NameToLayer("Player");
+		playerLayer = LayerMask.NameToLayer("Player");
 		aiAnimation  = transform.root.gameObject.GetComponent<AiAnimation>();  
 		
 	}

@@ -4,13 +4,13 @@ using UnityEngine;
 public class PlayerAnimationControllerScript : MonoBehaviour
 {
 	RaycastHit hit;
-	int layerName;
+	int enemyLayer;
 	public static float gloveDistance;
 	int frameCount= 0 ;
 	playerAnimation pAnimation;
 	void Start ()
 	{
-		layerName = LayerMask.NameToLayer("Enemy");
+		enemyLayer = LayerMask.NameToLayer("Enemy");
 		pAnimation  = transform.root.gameObject.GetComponent<playerAnimation>(); 
 		
 	}
@@ -35,7 +35,7 @@ public class PlayerAnimationControllerScript : MonoBehaviour
 					if (Physics.SphereCast(transform.position, 0.750f, transform.TransformDirection(Vector3.forward),out hit1, Mathf.Infinity, layerMask))
 					{
 						gloveDistance = hit1.distance;
-						if(hit1.transform.gameObject.layer == layerName && hit1.distance < 0.20f)
+						if(hit1.transform.gameObject.layer == enemyLayer && hit1.distance < 0.20f)
 						{
 							pAnimation.playIdleAnimation();
 						}

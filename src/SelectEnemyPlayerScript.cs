@@ -32,7 +32,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 	public UILabel powerVal;
 	public UILabel defenseVal;
 	public UILabel quicknessVal;
-	private int randonmAnimationCount;
+	private int randomAnimationCount;
 	private int playerPrice;
 	public AudioClip swipeSound;
 	public GameObject nextButton;
@@ -700,12 +700,12 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 	{
 		// This draws 0 to 7. The values 2 to 5 collapse to 1, so effect 1 comes up 5 times in 8,
 		// and effects 0, 6 and 7 each come up once in 8.
-		int random10 = UnityEngine.Random.Range(0, 8);
-		if (random10 > 1 && random10 < 6)
+		int effectNumber = UnityEngine.Random.Range(0, 8);
+		if (effectNumber > 1 && effectNumber < 6)
 		{
-			random10 = 1;
+			effectNumber = 1;
 		}
-		GameObject playerEffects = (GameObject)Instantiate(Resources.Load("Effects/HitEffect" + random10));
+		GameObject playerEffects = (GameObject)Instantiate(Resources.Load("Effects/HitEffect" + effectNumber));
 		// Layer 5 is Unity's built-in UI layer, so UI cameras render the effect.
 		playerEffects.layer = 5;
 		playerEffects.transform.position = new Vector3(PlayerChangeButtons.transform.position.x + 0.5f, PlayerChangeButtons.transform.position.y + 0.5f, PlayerChangeButtons.transform.position.z - 1f);

@@ -39,7 +39,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 	private float startingFade = 255f;
 	public float timeToFade = 3f;
 	public bool startFade = false;
-	private Color temp;
+	private Color fadeColor;
 	
 	int indexOfTeam;
 	/// <summary>
@@ -114,7 +114,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		
 		
 		instantiatePrimaryPlayer();
-		temp = PlayerGymContainer.color;
+		fadeColor = PlayerGymContainer.color;
 		startFade = true;
 	}
 
@@ -186,8 +186,8 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 				rate += Time.deltaTime / timeToFade;
 				rate = Mathf.Clamp (rate,0f,timeToFade);
 				startingFade = Mathf.Lerp(startingFade, 0, rate);
-				temp.a = startingFade;
-				PlayerGymContainer.color = temp;
+				fadeColor.a = startingFade;
+				PlayerGymContainer.color = fadeColor;
 			}
 			else
 			{
@@ -204,9 +204,9 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 	{
 		rate = 0;
 		startingFade = 255f;
-		temp.a = startingFade;
+		fadeColor.a = startingFade;
 		startFade = false;
-		PlayerGymContainer.color = temp;
+		PlayerGymContainer.color = fadeColor;
 	}
 
 	void StartFade()

@@ -35,7 +35,7 @@ public class FightTests : GameTest
 	public void EnemyControllerFindsThePlayerLayerAndAiAnimation()
 	{
 		var controller = Find<EnemyAnimationControllerScript>();
-		Assert.Equal(LayerMask.NameToLayer("Player"), Private(controller, "layerName"));
+		Assert.Equal(LayerMask.NameToLayer("Player"), Private(controller, "playerLayer"));
 		Assert.Same(Scenes.enemy.GetComponent<AiAnimation>(), Private(controller, "aiAnimation"));
 	}
 
