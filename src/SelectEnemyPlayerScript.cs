@@ -201,7 +201,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 			this.RankText.text = "Level";
 			this.RankLabel.text = "" + GameConstants.MapLevelNo;
 			// The map flag index counts down from 31. For example, level 10 gives 31 - 10 = 21.
-			team2Flag.spriteName = ControllerScript.getTeamNameInt(-(GameConstants.MapLevelNo - (31)));
+			team2Flag.spriteName = ControllerScript.getTeamNameInt(31 - GameConstants.MapLevelNo);
 		}
 		else
 		{
@@ -241,7 +241,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 		this.parentBox.transform.parent = base.gameObject.transform;
 		if (MenuManager.state == MenuManager.MenuState.VERSUS_MENU)
 		{
-			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex != 5)
+			if (SceneManager.GetActiveScene().buildIndex != 5)
 			{
 				this.parentBox.transform.localPosition = new Vector3(1.84f, 0.87f, -.3f);
 				this.parentBox.transform.eulerAngles = new Vector3(0, -90, 0);
@@ -284,7 +284,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 		{
 			this.RankText.text = "Level";
 			this.RankLabel.text = "" + GameConstants.MapLevelNo;
-			team2Flag.spriteName = ControllerScript.getTeamNameInt(-(GameConstants.MapLevelNo - (31)));
+			team2Flag.spriteName = ControllerScript.getTeamNameInt(31 - GameConstants.MapLevelNo);
 		}
 		else
 		{
@@ -684,10 +684,9 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 		Destroy(base.gameObject.GetComponent<Animator>());
 		Component copy = destination.AddComponent(type);
 		System.Reflection.FieldInfo[] fields = type.GetFields();
-		System.Reflection.FieldInfo[] array = fields;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < fields.Length; i++)
 		{
-			System.Reflection.FieldInfo field = array[i];
+			System.Reflection.FieldInfo field = fields[i];
 			field.SetValue(copy, field.GetValue(original));
 		}
 		return copy;

@@ -131,7 +131,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		}
 		else
 		{
-			GameConstants.SetSelectedPlayer(1);;
+			GameConstants.SetSelectedPlayer(1);
 		}	
 		if(GameConstants.IsPlayerUnlocked(realSecondaryPlayer+1))
 		{
@@ -139,7 +139,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		}
 		else
 		{
-			GameConstants.SetSecondaryPlayer(PrefabsContainer.instance.playerLength+1);;
+			GameConstants.SetSecondaryPlayer(PrefabsContainer.instance.playerLength+1);
 		}	
 		
 		Destroy(myPrimaryPlayer);
@@ -162,7 +162,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		}
 		else
 		{
-			GameConstants.SetSelectedPlayer(1);;
+			GameConstants.SetSelectedPlayer(1);
 		}	
 		if(GameConstants.IsPlayerUnlocked(realSecondaryPlayer+1))
 		{
@@ -252,7 +252,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		Debug.Log ("donebuttonClicked...");
 		if(GameConstants.IsPlayerUnlocked(realSelectedPlayer+1))
 		{
-			Assets.Plugins.SmartLevelsMap.Scripts.PlayerPrefsMapProgressManager.PlayerNumber = GameConstants.GetSelectedPlayer();
+			PlayerPrefsMapProgressManager.PlayerNumber = GameConstants.GetSelectedPlayer();
 			GameConstants.SetSelectedPlayer(realSelectedPlayer+1);
 		}
 		else
@@ -333,8 +333,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 
 	void instantiateMainPlayerPrefab()
 	{
-		GameObject temp2;
-			temp2 = (GameObject)Instantiate(PrefabsContainer.instance.mainPlayerPrefab);
+		Instantiate(PrefabsContainer.instance.mainPlayerPrefab);
 		
 	}
 
@@ -426,7 +425,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		if(GameConstants.IsPlayerUnlocked(playerIndex+1))
 		{
 			
-			Assets.Plugins.SmartLevelsMap.Scripts.PlayerPrefsMapProgressManager.PlayerNumber = GameConstants.GetSelectedPlayer();
+			PlayerPrefsMapProgressManager.PlayerNumber = GameConstants.GetSelectedPlayer();
 			buyButton[0].SetActive(false);
 		}
 		else
@@ -447,7 +446,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour
 		
 		if(GameConstants.IsPlayerUnlocked(secPlayerIndex+1))
 		{
-			Assets.Plugins.SmartLevelsMap.Scripts.PlayerPrefsMapProgressManager.PlayerNumber = GameConstants.GetSecondaryPlayer();
+			PlayerPrefsMapProgressManager.PlayerNumber = GameConstants.GetSecondaryPlayer();
 			buyButton[1].SetActive(false);
 		}
 		else
