@@ -231,8 +231,8 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 		transformPlayers();
 	}
 	/// <summary>
-	/// Like InstantiateEnemy, but the placement depends on the menu state and on whether build
-	/// index 5 is active. It stores the opponent as the substitute enemy and does not touch the
+	/// Like InstantiateEnemy, but the placement depends on the menu state and on whether the map
+	/// scene is active. It stores the opponent as the substitute enemy and does not touch the
 	/// sliders.
 	/// </summary>
 	private void InstantiateSubstituteEnemy()
@@ -241,7 +241,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 		this.parentBox.transform.parent = base.gameObject.transform;
 		if (MenuManager.state == MenuManager.MenuState.VERSUS_MENU)
 		{
-			if (SceneManager.GetActiveScene().buildIndex != 5)
+			if (SceneManager.GetActiveScene().buildIndex != ControllerScript.MAP_SCENE)
 			{
 				this.parentBox.transform.localPosition = new Vector3(1.84f, 0.87f, -.3f);
 				this.parentBox.transform.eulerAngles = new Vector3(0, -90, 0);
